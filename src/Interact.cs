@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; no shown code refers to it.
+/// </summary>
+public class Interact : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

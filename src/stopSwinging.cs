@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty state behaviour; holds no logic.
+/// </summary>
+public class stopSwinging : StateMachineBehaviour
+{
+}
