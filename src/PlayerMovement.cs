@@ -73,8 +73,7 @@ public class playerMovement : MonoBehaviour
         {
             realSpeed = speed;
         }
-        // Uses |x+z|, so diagonal inputs with opposite signs give zero, e.g. x=1, z=-1.
-        animator.SetFloat("Speed", (float)Math.Abs(x + z));
+        animator.SetFloat("Speed", (float)(Math.Abs(x) + Math.Abs(z)));
     }
 
     private void RotatePlayer(float x, float z)

@@ -49,9 +49,12 @@ public class JobTests
         Assert.Equal(270, scene.player.transform.eulerAngles.y, 0.1);
         scene.Run("40 W D");
         Assert.Equal(45, scene.player.transform.eulerAngles.y, 0.1);
+        scene.Run("D S");
+        Assert.True(scene.animator.GetFloat("Speed") > 0);
+        var yaw = scene.player.transform.eulerAngles.y;
         scene.Run("");
         Assert.Equal(0, scene.animator.GetFloat("Speed"));
-        Assert.Equal(45, scene.player.transform.eulerAngles.y, 0.1);
+        Assert.Equal(yaw, scene.player.transform.eulerAngles.y);
     }
 
     [Fact]
