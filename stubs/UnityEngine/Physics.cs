@@ -19,10 +19,10 @@ namespace UnityEngine
         internal Vector3 Land(Vector3 to)
         {
             float half = size.y / 2, bottom = transform.position.y - half;
-            foreach (var c in Host.Components<Collider>())
+            foreach (var c in Physics.Colliders())
             {
                 float top = c.transform.position.y + c.size.y / 2;
-                if (c != this && c.enabled && !c.isTrigger && c.GetComponent<Rigidbody>() == null && bottom >= top - 0.001f
+                if (c != this && !c.isTrigger && c.GetComponent<Rigidbody>() == null && bottom >= top - 0.001f
                     && to.y - half < top && Overlaps(c, new Vector3(to.x, c.transform.position.y, to.z)))
                     to.y = top + half;
             }
@@ -58,8 +58,11 @@ namespace UnityEngine
     {
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
+        // The enabled colliders on active objects.
+        internal static IEnumerable<Collider> Colliders() => Host.Components<Collider>().Where(c => c.enabled);
+
         public static bool CheckSphere(Vector3 position, float radius, LayerMask layerMask) =>
-            Host.Components<Collider>().Any(c => c.enabled && !c.isTrigger && (layerMask.value >> c.gameObject.layer & 1) == 1
+            Colliders().Any(c => !c.isTrigger && (layerMask.value >> c.gameObject.layer & 1) == 1
                 && Distance(position - c.transform.position, c.size / 2) <= radius);
 
         static float Distance(Vector3 d, Vector3 half)
@@ -95,7 +98,7 @@ namespace UnityEngine
                 body.transform.position = to;
             }
 
-            var colliders = Host.Components<Collider>().Where(c => c.enabled).ToList();
+            var colliders = Colliders().ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
