@@ -46,6 +46,7 @@ public class JobTests
         scene.Run("11 LeftShift W");
         Near(new Vector3(0, 1, 2.4f + 0.24f + 10 * 0.48f), scene.player.transform.position);
         scene.Run("40 A");
+        Near(new Vector3(-0.48f - 39 * 0.24f, 1, 7.44f), scene.player.transform.position);
         Assert.Equal(270, scene.player.transform.eulerAngles.y, 0.1);
         scene.Run("40 W D");
         Assert.Equal(45, scene.player.transform.eulerAngles.y, 0.1);
