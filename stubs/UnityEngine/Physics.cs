@@ -107,7 +107,8 @@ namespace UnityEngine
                     if ((a.isTrigger || b.isTrigger) && (Moves(a) || Moves(b)) && a.Overlaps(b, a.transform.position))
                         now.Add((a, b));
                 }
-            foreach (var (a, b) in touching.Except(now))
+            // As in Unity, a collider that is disabled or deactivated sends no trigger exit.
+            foreach (var (a, b) in touching.Except(now).Where(p => colliders.Contains(p.Item1) && colliders.Contains(p.Item2)))
             {
                 Tell(a, "OnTriggerExit", b);
                 Tell(b, "OnTriggerExit", a);
