@@ -35,6 +35,8 @@ public class Swing : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // A deactivated object sends no trigger exit, so it leaves the reach here.
+        objects.RemoveAll(o => !o.gameObject.activeInHierarchy);
         if (Input.GetKeyDown(KeyCode.Mouse1))
         {
             // Sets only the start flag; stopSwing clears it from an animation event.

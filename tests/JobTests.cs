@@ -173,6 +173,8 @@ public class JobTests
         Assert.Equal("sound: digDirt" + Environment.NewLine, sounds);
         Assert.False(scene.pile.activeSelf);
         Assert.True(scene.vase.activeSelf && !scene.vase.GetComponent<Collider>().isTrigger);
+        scene.Run("");
+        Assert.Empty(Sounds(() => scene.Run("2 Mouse1")));
         scene.Run("E");
         scene.Run("30");
         scene.Run("2 W");
