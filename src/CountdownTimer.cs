@@ -10,7 +10,7 @@ public class CountdownTimer : MonoBehaviour
     void Start()
     {
         // The spawn pose is the first checkpoint until a trigger replaces it.
-        lastCheckpoint = new Vector3(player.transform.position.x, player.transform.position.y,player.transform.position.z);
+        lastCheckpoint = player.transform.position;
         lastRotation = player.transform.rotation;
     }
 

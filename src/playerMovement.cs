@@ -73,7 +73,7 @@ public class playerMovement : MonoBehaviour
         {
             realSpeed = speed;
         }
-        animator.SetFloat("Speed", (float)(Math.Abs(x) + Math.Abs(z)));
+        animator.SetFloat("Speed", Math.Abs(x) + Math.Abs(z));
     }
 
     private void RotatePlayer(float x, float z)
