@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty component; no shown code refers to it.
+/// Empty component; no script refers to it.
 /// </summary>
 public class Pickable : MonoBehaviour
 {

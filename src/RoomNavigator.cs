@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds one room reference; no shown code reads it.
+/// Holds one room reference; no script reads it.
 /// </summary>
 public class RoomNavigator : MonoBehaviour
 {

@@ -5,7 +5,7 @@ using UnityEngine.Rendering;
 namespace Norsaza
 {
 	/// <summary>
-	/// Data-only inspector attributes; drawers reading them are not part of these files.
+	/// Data-only inspector attributes; no drawer here reads them.
 	/// </summary>
 	public class BMessageAttribute : PropertyAttribute
 	{
