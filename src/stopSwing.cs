@@ -19,10 +19,10 @@ public class stopSwing : MonoBehaviour
         {
             itemType = item.GetComponent<ItemInfo>().itemType;
         }
-        foreach (Transform child in swingScript.objects)
+        foreach (Transform target in swingScript.objects)
         {
             // Every Interactible in reach must have an InteractObj, or this throws.
-            child.GetComponent<InteractObj>().interact(itemType);
+            target.GetComponent<InteractObj>().interact(itemType);
         }
     }
 
